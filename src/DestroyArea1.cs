@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class DestroyArea1 : MonoBehaviour
+{
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
