@@ -23,7 +23,7 @@ public class BezierCube1 : EnemySmallBlue
 	IEnumerator Attack(){
 		// t advances by real frame time, so the flight takes about one second.
 		for(float t = 0f; t <= 1f; t += Time.deltaTime){
-			Vector3 pos = Mathf.Pow(1 - t, 2) * start + t * (1 - t) * controler + t * t * goal;
+			Vector3 pos = Mathf.Pow(1 - t, 2) * start + 2 * t * (1 - t) * controler + t * t * goal;
 			transform.position = pos;
 
 			yield return new WaitForEndOfFrame();

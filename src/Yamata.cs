@@ -112,8 +112,8 @@ public class Yamata : Boss
 			shotPos[i] = transform.GetChild(0).GetChild(0).GetChild(i).GetChild(0);
 		}
 		
-		// The two barrels open to plus and minus 30 degrees, sweep shut over one second, hold,
-		// then reopen; aiming by Snipe is paused meanwhile so it cannot turn the barrels.
+		// The two barrels open to plus and minus 30 degrees, sweep shut over one second and hold;
+		// aiming by Snipe is paused meanwhile so it cannot turn the barrels.
 		foreach(Transform tr in shotPos){
 			tr.GetChild(0).Rotate(0f,0f,-30f);
 			tr.GetChild(1).Rotate(0f,0f,30f);
@@ -131,9 +131,9 @@ public class Yamata : Boss
 				bulletpool.getGreenbullet(2,24f,tr.GetChild(1),0f);
 				yield return new WaitForFixedUpdate();
 			}
-			// Undoes the opening turn; the sweep itself closes them by about 30 degrees each.
-			tr.GetChild(0).Rotate(0f,0f,-30f);
-			tr.GetChild(1).Rotate(0f,0f,30f);
+			// The sweep leaves them about shut; both are put back on the muzzle's aim.
+			tr.GetChild(0).rotation = tr.rotation;
+			tr.GetChild(1).rotation = tr.rotation;
 			tr.GetComponent<Snipe>().enabled = true;
 		}
 	}
