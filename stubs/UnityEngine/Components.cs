@@ -113,7 +113,9 @@ namespace UnityEngine.UI
 {
     public class Image : Component
     {
-        public float fillAmount = 1f;
+        float fill = 1f;
+
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp(value, 0f, 1f); } }
     }
 
     public class Text : Component

@@ -109,6 +109,7 @@ namespace UnityEngine
         internal static readonly Dictionary<int, string> layers = new Dictionary<int, string>();
 
         public static float time { get { return (float)Scene.now; } }
+        public static IEnumerable<GameObject> active { get { return Scene.Active(); } }
 
         public static void Asset(string path, Func<Object> build) { builders[path] = build; assets.Remove(path); }
         public static void Level(string name, Action build) { levels[name] = build; }

@@ -64,7 +64,7 @@ namespace UnityEngine
             asset = Scene.building > 0;
             transform = new Transform { gameObject = this };
             components.Add(transform);
-            if (!asset) Scene.objects.Add(this);
+            if (!asset) Scene.roots.Add(this);
         }
 
         public bool activeSelf { get { return active; } }
@@ -239,6 +239,11 @@ namespace UnityEngine
 
         internal void SetParent(Transform p)
         {
+            if (!gameObject.asset && !gameObject.destroyed && (parentT == null) != (p == null))
+            {
+                if (p == null) Scene.roots.Add(gameObject);
+                else Scene.roots.Remove(gameObject);
+            }
             parentT?.children.Remove(this);
             parentT = p;
             p?.children.Add(this);

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Scene
     {
-        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
         internal static int building, tick;
         internal static double now, fixedTime;
@@ -21,16 +21,40 @@ namespace UnityEngine
 
         static bool Live(GameObject g) { return !g.destroyed && g.activeInHierarchy; }
 
-        internal static IEnumerable<GameObject> Active()
+        // The active objects: each root, then its active children, depth first.
+        internal static List<GameObject> Active()
         {
-            for (int i = 0; i < objects.Count; i++)
-                if (Live(objects[i])) yield return objects[i];
+            var list = new List<GameObject>();
+            foreach (GameObject r in roots) Collect(r.transform, list);
+            return list;
+        }
+
+        static void Collect(Transform t, List<GameObject> list)
+        {
+            if (t.gameObject.destroyed || !t.gameObject.active) return;
+            list.Add(t.gameObject);
+            foreach (Transform child in t.children) Collect(child, list);
         }
 
         internal static GameObject Find(Predicate<GameObject> match)
         {
-            foreach (GameObject g in objects)
-                if (match(g) && Live(g)) return g;
+            foreach (GameObject r in roots)
+            {
+                GameObject found = Find(r.transform, match);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        static GameObject Find(Transform t, Predicate<GameObject> match)
+        {
+            if (t.gameObject.destroyed || !t.gameObject.active) return null;
+            if (match(t.gameObject)) return t.gameObject;
+            foreach (Transform child in t.children)
+            {
+                GameObject found = Find(child, match);
+                if (found != null) return found;
+            }
             return null;
         }
 
@@ -265,7 +289,7 @@ namespace UnityEngine
             var due = destroys.FindAll(d => d.at <= now + 1e-9);
             destroys.RemoveAll(d => d.at <= now + 1e-9);
             foreach (var d in due) Kill(d.obj, true);
-            objects.RemoveAll(g => g.destroyed);
+            roots.RemoveAll(g => g.destroyed);
             if (pendingLevel != null)
             {
                 string level = pendingLevel;
@@ -277,9 +301,9 @@ namespace UnityEngine
 
         internal static void Load(string level)
         {
-            foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && go.transform.parentT == null && !go.keep) Kill(go, true);
-            objects.RemoveAll(g => g.destroyed);
+            foreach (GameObject go in roots.ToArray())
+                if (!go.keep) Kill(go, true);
+            roots.RemoveAll(g => g.destroyed);
             Host.level = level;
             if (Host.levels.TryGetValue(level, out Action build)) build();
             else Debug.Log("no level " + level);
@@ -287,9 +311,8 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.parentT == null) Kill(go, false);
-            objects.Clear();
+            foreach (GameObject go in roots.ToArray()) Kill(go, false);
+            roots.Clear();
             destroys.Clear();
             touching.Clear();
             now = fixedTime = 0;
