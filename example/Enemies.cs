@@ -120,10 +120,19 @@ public static class Enemies
             for (int i = -1; i <= 1; i++) Middle<FlyingTunk1>(i * 2.5f, 12).transform.parent = group.transform;
             return group;
         });
+        Add("InstantateObjects", () => Spawner<InstantateObjects>(0, 10, s => s.prefab = Debris()));
         Add("YamataStream", StreamPrefab);
         Add("Yamata", YamataPrefab);
         Add("Fafnir", FafnirPrefab);
         Add("Zahhak", ZahhakPrefab);
+    }
+
+    static GameObject Debris()
+    {
+        var piece = new GameObject("Debris");
+        piece.AddComponent<Rigidbody>();
+        piece.AddComponent<ConstantForce>().force = V(0, -5);
+        return piece;
     }
 
     static GameObject StreamPrefab()
