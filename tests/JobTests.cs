@@ -219,7 +219,7 @@ public class JobTests
         for (int frame = 0; frame < 2000; frame++)
         {
             Host.Frame();
-            green = Math.Max(green, Play.Count("Bullet_green(Clone)"));
+            green = Math.Max(green, Play.Count("Bullet_green"));
         }
         Assert.True(green > 0);
         Assert.Empty(Host.errors);

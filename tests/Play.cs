@@ -32,7 +32,7 @@ static class Play
         return Host.active.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
     }
 
-    public static int Count(string name) { return Host.active.Count(g => g.name == name); }
+    public static int Count(string name) { return Host.active.Count(g => g.name.StartsWith(name)); }
 
     // A still enemy bullet on the transform, as a muzzle would fire it.
     public static void Bullet(Transform at) { Pool.getRedbullet(0, 0f, at, 0f); }
