@@ -229,6 +229,8 @@ public static class Game
         GameObject music = GameObject.Find("BGMPlayer");
         AudioSource source = music == null ? null : music.GetComponent<AudioSource>();
         GUIFlame frame = Object.FindObjectOfType<GUIFlame>();
+        Yamata yamata = Object.FindObjectOfType<Yamata>();
+        Transform barrel = yamata == null ? null : yamata.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0);
         var enemies = shown.Select(g => g.GetComponent<Enemy>()).Where(e => e != null)
             .Select(e => e.name.Replace("(Clone)", "") + ":" + e.hp + "@" + P(e.transform.position));
         string line = "t=" + F(Host.time) + " level=" + Host.level
@@ -244,6 +246,7 @@ public static class Game
             + " cover=" + (fade == null ? "none" : F(fade.cover))
             + " bgm=" + (source == null || !source.isPlaying ? "none" : source.clip.name + "@" + F(source.volume))
             + (frame == null ? "" : " frame=" + P(frame.transform.position))
+            + (barrel == null ? "" : " barrel=" + F(Vector3.Angle(barrel.up, barrel.GetChild(0).up)))
             + " se=[" + string.Join(",", Host.sounds.Distinct().Select(n => n + "*" + Host.sounds.Count(s => s == n))) + "]"
             + " log=[" + string.Join(";", Host.logs) + "]"
             + " quit=" + Host.quitAsked;

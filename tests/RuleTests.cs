@@ -304,13 +304,12 @@ public class SlipTests
     public void BezierCube1StaysOnAStraightPath()
     {
         Play.Level("select", "ParentBezierCube1");
-        Play.All<ParentBezierCube1>()[0].controler = new Vector3(0, 12, 0);
         float dip = 0;
         int seen = 0;
         for (int frame = 0; frame < 80; frame++)
         {
             Host.Frame();
-            foreach (BezierCube1 cube in Play.All<BezierCube1>()) dip = Math.Max(dip, Math.Abs(cube.transform.position.y - 12));
+            foreach (BezierCube1 cube in Play.All<BezierCube1>()) dip = Math.Max(dip, Math.Abs(cube.transform.position.y - 8));
             seen = Math.Max(seen, Play.All<BezierCube1>().Length);
         }
         Assert.Equal(5, seen);
