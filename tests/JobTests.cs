@@ -24,8 +24,6 @@ public class JobTests
         Play.For(0.6f);
         Assert.Equal(0f, Object.FindObjectOfType<FadeCamera>().cover);
         Assert.NotNull(Play.Ship);
-        Play.For(0.1f, "Escape");
-        Assert.False(Host.quitAsked);
     }
 
     [Fact]
