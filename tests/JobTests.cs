@@ -117,7 +117,8 @@ public class JobTests
         Play.Level("select", "EnemyCube");
         Play.For(0.375f, "Horizontal=1");
         Host.Hold("Fire1");
-        while (Play.All<Enemy>().Length > 0) Host.Frame();
+        for (int frame = 0; frame < 150 && Play.All<Enemy>().Length > 0; frame++) Host.Frame();
+        Assert.Empty(Play.All<Enemy>());
         Play.For(0.1f);
         Assert.NotEqual(Vector3.zero, Object.FindObjectOfType<GUIFlame>().transform.position);
         Assert.Equal(2000, Play.Manager.score);
