@@ -112,7 +112,7 @@ public static class Enemies
             s.cubeNum = 5;
             s.waitTime = 0.5f;
         }));
-        Add("ParentBezierCube1", () => Spawner<ParentBezierCube1>(-6, 8, s => { s.goal = V(6, 8); s.controler = V(0, 8); s.cubeNum = 5; }));
+        Add("ParentBezierCube1", () => Spawner<ParentBezierCube1>(-6, 12, s => { s.goal = V(6, 12); s.controler = V(0, -4); s.cubeNum = 5; }));
         Add("ParentTunk", () =>
         {
             GameObject group = Spawner<ParentTunk>(0, 12, s => { });

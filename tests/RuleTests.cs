@@ -44,6 +44,16 @@ public class ShipRules
     }
 
     [Fact]
+    public void AShipThatComesBackOntoAnEnemyKeepsItsLife()
+    {
+        Play.Level("select", "BigHex");
+        for (int frame = 0; frame < 400 && Play.Manager.life == 2; frame++) Host.Frame();
+        Play.For(1.6f);
+        Assert.NotNull(Play.Ship);
+        Assert.Equal(1, Play.Manager.life);
+    }
+
+    [Fact]
     public void GrazeOutsideABoostGivesNothing()
     {
         Play.Level("select");
@@ -85,6 +95,17 @@ public class ShotRules
         Assert.Equal(500, Play.Pool.bulletNum);
         Play.Pool.getBluebullet(0, 0f, at, 0f);
         Assert.Equal(501, Play.Pool.bulletNum);
+    }
+
+    [Fact]
+    public void AShotAtAnEnemysLeftEdgeTakesOneHp()
+    {
+        Play.Level("select", "EnemyCube");
+        Play.For(0.16f, "Horizontal=1");
+        Play.For(0.3f);
+        Play.For(0.02f, "Fire1");
+        Play.For(0.3f);
+        Assert.Equal(59, Play.All<Enemy>()[0].hp);
     }
 
     [Fact]
@@ -304,12 +325,13 @@ public class SlipTests
     public void BezierCube1StaysOnAStraightPath()
     {
         Play.Level("select", "ParentBezierCube1");
+        Play.All<ParentBezierCube1>()[0].controler = new Vector3(0, 12, 0);
         float dip = 0;
         int seen = 0;
         for (int frame = 0; frame < 80; frame++)
         {
             Host.Frame();
-            foreach (BezierCube1 cube in Play.All<BezierCube1>()) dip = Math.Max(dip, Math.Abs(cube.transform.position.y - 8));
+            foreach (BezierCube1 cube in Play.All<BezierCube1>()) dip = Math.Max(dip, Math.Abs(cube.transform.position.y - 12));
             seen = Math.Max(seen, Play.All<BezierCube1>().Length);
         }
         Assert.Equal(5, seen);

@@ -75,6 +75,14 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh = new Mesh();
+
+        internal override Component Clone()
+        {
+            var f = (MeshFilter)base.Clone();
+            f.mesh = new Mesh();
+            f.mesh.SetIndices(mesh.GetIndices(0), mesh.GetTopology(0), 0);
+            return f;
+        }
     }
 
     public class SpriteRenderer : Component

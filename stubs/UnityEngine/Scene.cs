@@ -265,6 +265,7 @@ namespace UnityEngine
             float dt = Host.frameTime * Time.timeScale;
             now += dt;
             fixedTime += dt;
+            Start();
             Time.deltaTime = Time.fixedDeltaTime;
             while (fixedTime >= Time.fixedDeltaTime - 1e-6)
             {
@@ -273,12 +274,7 @@ namespace UnityEngine
                 Resume(c => c.wait is WaitForFixedUpdate);
             }
             Time.deltaTime = dt;
-            foreach (MonoBehaviour b in Behaviours())
-            {
-                if (!Running(b) || b.started) continue;
-                b.started = true;
-                Call(b, "Start");
-            }
+            Start();
             foreach (MonoBehaviour b in Behaviours())
                 if (Running(b) && b.started) Call(b, "Update");
             Resume(UpdateReady);
@@ -297,6 +293,17 @@ namespace UnityEngine
                 Load(level);
             }
             Input.EndFrame();
+        }
+
+        // A script's Start runs before its first physics step and its first Update.
+        static void Start()
+        {
+            foreach (MonoBehaviour b in Behaviours())
+            {
+                if (!Running(b) || b.started) continue;
+                b.started = true;
+                Call(b, "Start");
+            }
         }
 
         internal static void Load(string level)
@@ -365,15 +372,16 @@ namespace UnityEngine
                 if (!next.ContainsKey(pair.Key)) Touch(pair.Value.Item1, pair.Value.Item2, "OnTriggerExit");
         }
 
+        // Both colliders of a pair alive at the step get the message, whichever is sent first.
         static void Touch(Collider a, Collider b, string message)
         {
+            if (!Live(a) || !Live(b)) return;
             Send(a, b, message);
             Send(b, a, message);
         }
 
         static void Send(Collider self, Collider other, string message)
         {
-            if (!Live(self) || !Live(other)) return;
             Message(self.gameObject, message, other);
             Rigidbody body = Body(self);
             if (body != null && body.gameObject != self.gameObject) Message(body.gameObject, message, other);
