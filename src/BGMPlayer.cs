@@ -80,6 +80,7 @@ public class BGMPlayer : MonoBehaviour {
                 // One AudioSource is added once and reused for every track, so a new track
                 // replaces the old.
                 if (source == null) { source = obj.AddComponent<AudioSource>(); }
+                flag_fadein = false; flag_fadeout = false;
                 source.clip = info.clip;
                 source.volume = info.initVolume;
                 source.loop = true;
@@ -112,9 +113,8 @@ public class BGMPlayer : MonoBehaviour {
             obj = GameObject.Find("BGMPlayer");
             if (obj != null)
             {
-                // A fade-in set while a fade-out is still running takes priority, because Update
-                // checks fade-in first.
-                flag_fadein = true; time = 0; time_fadein = fadein_time;
+                // A fade-in ends any fade-out still running, so the new track is not stopped.
+                flag_fadein = true; flag_fadeout = false; time = 0; time_fadein = fadein_time;
                 if (source == null) { source = obj.AddComponent<AudioSource>(); }
                 source.clip = info.clip;
                 source.volume = 0;
@@ -137,7 +137,7 @@ public class BGMPlayer : MonoBehaviour {
     public bool stopBGM(float fadeout_time)
     {
         // The fade-out only lowers the volume; the source stops when the time runs out.
-        if(source != null) { flag_fadeout = true; time_fadeout = fadeout_time; time = 0; return true; }
+        if(source != null) { flag_fadein = false; flag_fadeout = true; time_fadeout = fadeout_time; time = 0; return true; }
         return false;
     }
 

@@ -66,10 +66,9 @@ public class EnemyBullet : MonoBehaviour
             this.setFalse();
         }
 
-        // Bomb hits skip the pool count, unlike wall hits.
         if (LayerMask.LayerToName(c.gameObject.layer) == "PlayerBom")
         {
-            this.gameObject.SetActive(false);
+            this.setFalse();
         }
 	}
 

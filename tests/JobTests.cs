@@ -64,6 +64,25 @@ public class JobTests
         Assert.False(source.isPlaying);
         Assert.Equal(0f, source.volume, 3);
         Assert.False(BGMPlayer.Instance.playBGM("nothing"));
+        // A track started while a fade-out runs plays on, with or without its own fade-in.
+        BGMPlayer.Instance.stopBGM(1f);
+        Play.For(0.5f);
+        Assert.True(BGMPlayer.Instance.playBGM("titlebgm", 0.2f));
+        Play.For(1.5f);
+        Assert.True(source.isPlaying);
+        Assert.Equal(0.2f, source.volume, 3);
+        BGMPlayer.Instance.stopBGM(1f);
+        Play.For(0.5f);
+        Assert.True(BGMPlayer.Instance.playBGM("stage1bgm"));
+        Play.For(1.5f);
+        Assert.True(source.isPlaying);
+        Assert.Equal(0.2f, source.volume, 3);
+        // A fade-out asked for during a fade-in falls at once.
+        BGMPlayer.Instance.playBGM("titlebgm", 1f);
+        Play.For(0.5f);
+        BGMPlayer.Instance.stopBGM(1f);
+        Play.For(0.8f);
+        Assert.InRange(source.volume, 0.03f, 0.05f);
     }
 
     [Fact]
