@@ -92,12 +92,12 @@ public class Enemy : MonoBehaviour
 	{
 		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		if (player != null) {
-			Rotato_toPos (player.transform.position, tr);
+			Rotate_toPos (player.transform.position, tr);
 		}
 	}
 
 	// Shots fly along -up, so up points from the target to the muzzle.
-	protected void Rotato_toPos (Vector3 pos, Transform tr)
+	protected void Rotate_toPos (Vector3 pos, Transform tr)
 	{
 		tr.rotation = Quaternion.FromToRotation (Vector3.up, tr.position - pos);
 	}

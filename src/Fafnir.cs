@@ -62,23 +62,23 @@ public class Fafnir : Boss
 		// left, up, right and down from themselves.
 		for(int i = 2; i < 6; i++){
 			Transform tr = shotpos.GetChild(i).GetChild(0);
-			Rotato_toPos(tr.position - Vector3.up, tr);
+			Rotate_toPos(tr.position - Vector3.up, tr);
 		}
 		for(int i = 6; i < 13; i++){
 			Transform tr = shotpos.GetChild(i).GetChild(0);
-			Rotato_toPos(tr.position - Vector3.right, tr);
+			Rotate_toPos(tr.position - Vector3.right, tr);
 		}
 		for(int i = 13; i < 22; i++){
 			Transform tr = shotpos.GetChild(i).GetChild(0);
-			Rotato_toPos(tr.position + Vector3.up, tr);
+			Rotate_toPos(tr.position + Vector3.up, tr);
 		}
 		for(int i = 22; i < 29; i++){
 			Transform tr = shotpos.GetChild(i).GetChild(0);
-			Rotato_toPos(tr.position + Vector3.right, tr);
+			Rotate_toPos(tr.position + Vector3.right, tr);
 		}
 		for(int i = 29; i < 32; i++){
 			Transform tr = shotpos.GetChild(i).GetChild(0);
-			Rotato_toPos(tr.position - Vector3.up, tr);
+			Rotate_toPos(tr.position - Vector3.up, tr);
 		}
 		// Rotations total +50°, then -100°, then +20°. The leftover -30° is cleared by the re-aim
 		// on the next call.
@@ -112,7 +112,7 @@ public class Fafnir : Boss
 		Transform shotpos = transform.GetChild(0).GetChild(0);
 
 		for(int i = 2; i < 32; i++){
-			Rotato_toPos(Vector3.zero, shotpos.GetChild(i).GetChild(0));
+			Rotate_toPos(Vector3.zero, shotpos.GetChild(i).GetChild(0));
 		}
 
 		// One muzzle per frame, 2 to 31, then back, then pairs from both ends: (2,31), (3,30) …

@@ -67,9 +67,9 @@ public class Player : MonoBehaviour {
 		// The ship is destroyed at the end of this block, so one hit costs one life and stops
 		// enemy fire.
 		if (flgDeath) {
-			GameObject[] _enemysLaser = GameObject.FindGameObjectsWithTag ("EnemyBullet");
-			foreach(GameObject _e in _enemysLaser) {
-				if(_e.GetComponent<EnemyBullet>() != null) _e.GetComponent<EnemyBullet>().setFalse();
+			GameObject[] enemyBullets = GameObject.FindGameObjectsWithTag ("EnemyBullet");
+			foreach(GameObject bullet in enemyBullets) {
+				if(bullet.GetComponent<EnemyBullet>() != null) bullet.GetComponent<EnemyBullet>().setFalse();
 			}
 			GameManager.Instance.life--;
 			Pool_EnemyBullet.Instance.flagFire = false;

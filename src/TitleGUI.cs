@@ -81,19 +81,19 @@ public class TitleGUI : MonoBehaviour {
 		});
 	}
 
-	float lastX;
+	float lastY;
 	void mygetAxis() {
-		float x = Input.GetAxisRaw("Vertical");
+		float y = Input.GetAxisRaw("Vertical");
 		
-		if (x != 0) {
+		if (y != 0) {
 			// Flips only on the frame the axis leaves zero, so holding the stick changes the
 			// selection once.
-			if (lastX == 0) {
+			if (lastY == 0) {
 				select *= -1;
 			} else {
 				return;
 			}
-			lastX = x;
+			lastY = y;
 			
 			if (select == -1) {
 				transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
@@ -103,7 +103,7 @@ public class TitleGUI : MonoBehaviour {
 				transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
 			}
 		} else {
-			lastX = 0;
+			lastY = 0;
 		}
 	}
 }
