@@ -23,8 +23,7 @@ public class BezierCube1 : EnemySmallBlue
 	IEnumerator Attack(){
 		// t advances by real frame time, so the flight takes about one second.
 		for(float t = 0f; t <= 1f; t += Time.deltaTime){
-			Vector3 pos = Mathf.Pow(1 - t, 2) * start + 2 * t * (1 - t) * controler + t * t * goal;
-			transform.position = pos;
+			transform.position = Mathf.Pow(1 - t, 2) * start + 2 * t * (1 - t) * controler + t * t * goal;
 
 			yield return new WaitForEndOfFrame();
 			// Fires a single aimed shot once t passes 0.2; flagFire keeps it from repeating.

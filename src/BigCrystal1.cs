@@ -16,9 +16,8 @@ public class BigCrystal1 : EnemyBigBlue
     }
 
 	IEnumerator Attack(){
-		Rigidbody r = GetComponent<Rigidbody>();
 		// The velocity and the Move call both use speed 6.
-		r.velocity = (target - transform.position).normalized * 6;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 6;
 		yield return StartCoroutine(Move(target, 6));
 		// Started by name so that StopCoroutine("FireDevine") below can stop it.
 		StartCoroutine("FireDevine");

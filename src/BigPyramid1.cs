@@ -15,8 +15,7 @@ public class BigPyramid1 : EnemyBigBlue
 	}
 
 	IEnumerator Attack(){
-		Rigidbody r = GetComponent<Rigidbody>();
-		r.velocity = (target - transform.position).normalized * 14;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 14;
 		yield return StartCoroutine(Move(target, 14));
 		// Started by name; it ends by itself after three cycles.
 		StartCoroutine("FireWall");

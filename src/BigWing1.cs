@@ -15,8 +15,7 @@ public class BigWing1 : EnemyBigRed
 	}
 
 	IEnumerator Attack(){
-		Rigidbody r = GetComponent<Rigidbody>();
-		r.velocity = (target - transform.position).normalized * 14;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 14;
 
 
 		yield return StartCoroutine(Move(target, 14));

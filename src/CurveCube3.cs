@@ -16,9 +16,7 @@ public class CurveCube3 : EnemySmallGreen
   	}
 
     IEnumerator Attack(){
-		Rigidbody r = GetComponent<Rigidbody>();
-
-		r.velocity = (target - transform.position).normalized * 16;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 16;
 
 		yield return StartCoroutine(Move(target, 16));
 

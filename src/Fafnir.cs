@@ -162,8 +162,7 @@ public class Fafnir : Boss
 		// A 6 s full sine cycle at 60°/s: x reaches ±7.5, y goes from 9.5 to -9.5 at t=3 and back,
 		// ending where it began.
 		for(float t = 0f; t < 6; t += Time.fixedDeltaTime){
-			Vector3 pos  = new Vector3(7.5f * Mathf.Sin(Mathf.Deg2Rad * 60 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (60 * t + 90)), 0);
-			transform.position = pos;
+			transform.position = new Vector3(7.5f * Mathf.Sin(Mathf.Deg2Rad * 60 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (60 * t + 90)), 0);
 			yield return new WaitForFixedUpdate();
 		}
 	}
@@ -172,22 +171,19 @@ public class Fafnir : Boss
 		// First 10 s: x makes one full ±9 cycle while y falls from 9.5 to 0. Second 10 s: x makes
 		// one half cycle while y rises back to 9.5, ending at (0, 9.5).
 		for(float t = 0f; t < 10; t += Time.fixedDeltaTime){
-			Vector3 pos  = new Vector3(dir * 9f * Mathf.Sin(Mathf.Deg2Rad * 36 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (9 * t + 90)), 0);
-			transform.position = pos;
+			transform.position = new Vector3(dir * 9f * Mathf.Sin(Mathf.Deg2Rad * 36 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (9 * t + 90)), 0);
 			yield return new WaitForFixedUpdate();
 		}
 
 		for(float t = 0f; t < 10; t += Time.fixedDeltaTime){
-			Vector3 pos  = new Vector3(dir * 9f * Mathf.Sin(Mathf.Deg2Rad * 18 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (9 * t)), 0);
-			transform.position = pos;
+			transform.position = new Vector3(dir * 9f * Mathf.Sin(Mathf.Deg2Rad * 18 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (9 * t)), 0);
 			yield return new WaitForFixedUpdate();
 		}
 	}
 
 	IEnumerator Move3(){
 		for(float t = 0f; t < 6; t += Time.fixedDeltaTime){
-			Vector3 pos  = new Vector3(-7.5f * Mathf.Sin(Mathf.Deg2Rad * 60 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (60 * t + 90)), 0);
-			transform.position = pos;
+			transform.position = new Vector3(-7.5f * Mathf.Sin(Mathf.Deg2Rad * 60 * t), 9.5f * Mathf.Sin(Mathf.Deg2Rad * (60 * t + 90)), 0);
 			yield return new WaitForFixedUpdate();
 		}
 	}

@@ -21,9 +21,7 @@ public class HoverCube1 : EnemySmallGreen
 
 	IEnumerator Attack(){
 
-		Rigidbody r = GetComponent<Rigidbody>();
-
-		r.velocity = Vector3.up * -1 * speed;
+		GetComponent<Rigidbody>().velocity = Vector3.up * -1 * speed;
 		yield return StartCoroutine(Move(new Vector3(transform.position.x, target, 0), speed));
 		yield return new WaitForSeconds(0.2f);
 

@@ -17,8 +17,7 @@ public class MiddleGear1 : EnemyMiddleBlue
 	}
 
 	IEnumerator Attack(){
-		Rigidbody r = GetComponent<Rigidbody>();
-		r.velocity = (target - transform.position).normalized * 8;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 8;
 
 
 		yield return StartCoroutine(Move(target, 8));

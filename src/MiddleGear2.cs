@@ -18,9 +18,7 @@ public class MiddleGear2 : EnemyMiddleBlue
 
 	IEnumerator Attack(){
 
-		Rigidbody rb = GetComponent<Rigidbody>();
-		Vector3 velo = target - transform.position;
-		rb.velocity = velo.normalized * 8;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 8;
 		yield return StartCoroutine(Move(target, 8));
 
 
@@ -28,12 +26,12 @@ public class MiddleGear2 : EnemyMiddleBlue
 		float t = 0;
 		// Adds 0.05 per volley, so about 200 volleys over at least ten seconds.
 		while(t < 10){
-			foreach(Transform tr in transform.GetChild (1).transform){
+			foreach(Transform tr in transform.GetChild (1)){
 				bulletpool.getRedbullet(4,8,tr,0);
 			}
 
 			// Turning child 1 spins every muzzle together by angle per volley, making a spiral.
-			transform.GetChild(1).GetComponent<Transform>().Rotate(new Vector3(0, 0, angle));
+			transform.GetChild(1).Rotate(new Vector3(0, 0, angle));
 
 			yield return new WaitForSeconds(0.05f);
 			t += 0.05f;

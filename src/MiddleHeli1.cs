@@ -18,9 +18,7 @@ public class MiddleHeli1 : EnemyMiddleRed
 	IEnumerator Attack ()
 	{
 
-		Rigidbody rb = GetComponent<Rigidbody> ();
-		Vector3 velo = target - transform.position;
-		rb.velocity = velo.normalized * 10;
+		GetComponent<Rigidbody> ().velocity = (target - transform.position).normalized * 10;
 		yield return StartCoroutine (Move (target, 16));
 
 		yield return new WaitForSeconds (0.5f);

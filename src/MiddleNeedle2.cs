@@ -16,9 +16,7 @@ public class MiddleNeedle2 : EnemyMiddleBlue
 
 	IEnumerator Attack(){
 
-		Rigidbody rb = GetComponent<Rigidbody>();
-		Vector3 velo = target - transform.position;
-		rb.velocity = velo.normalized * 14;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * 14;
 		yield return StartCoroutine(Move(target, 14));
 
 		yield return new WaitForSeconds (0.5f);
@@ -28,7 +26,7 @@ public class MiddleNeedle2 : EnemyMiddleBlue
 			// Three bursts of five homing volleys 0.05 s apart, each burst followed by a
 			// two-second pause.
 			for (int i = 0; i < 5; i++) {
-				foreach (Transform tr in transform.GetChild (1).transform) {
+				foreach (Transform tr in transform.GetChild (1)) {
 					bulletpool.homingBluebullet (5, 8, tr);
 				}
 				yield return new WaitForSeconds (0.05f);

@@ -17,9 +17,7 @@ public class MiddleWide1 : EnemyMiddleBlue
 	
 	IEnumerator Attack()
 	{
-		Rigidbody rb = GetComponent<Rigidbody>();
-		Vector3 dif = target - transform.position;
-		rb.velocity = dif.normalized * speed;
+		GetComponent<Rigidbody>().velocity = (target - transform.position).normalized * speed;
 		
 		yield return StartCoroutine(Move(target,speed));
 		

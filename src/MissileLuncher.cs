@@ -25,8 +25,7 @@ public class MissileLuncher : EnemySmallBlue {
 		//ベジェ曲線
 		while (t < 1f) {
 			// Quadratic Bezier curve; at t=0.5 the position is 0.25*start+0.5*controler+0.25*goal.
-			Vector3 pos=Mathf.Pow(1-t, 2)*start+2*(1-t)*t*controler+Mathf.Pow(t, 2)*goal;
-			transform.position = pos;
+			transform.position=Mathf.Pow(1-t, 2)*start+2*(1-t)*t*controler+Mathf.Pow(t, 2)*goal;
 			yield return new WaitForEndOfFrame();
 			// Half the frame time per step, so the flight lasts about two seconds.
 			t+=Time.deltaTime/2;

@@ -90,10 +90,10 @@ public class Player : MonoBehaviour {
 			transform.position = new Vector3 (Mathf.Clamp (pos.x, maxWidth*-1f, maxWidth), Mathf.Clamp (pos.y, maxHight*-1f, maxHight), 0f);
 		} else {
 			Vector3 pos = transform.position;
-			// During a boost the ship moves at a fixed 16 units/s, ignoring speed, but stays
+			// During a boost the ship moves at twice the fast speed, ignoring speed, but stays
 			// clamped.
-			pos.x += dir.x * Time.deltaTime * 8f*2f;
-			pos.y += dir.y * Time.deltaTime * 8f*2f;			
+			pos.x += dir.x * Time.deltaTime * fastSpeed*2f;
+			pos.y += dir.y * Time.deltaTime * fastSpeed*2f;			
 
 			transform.position = new Vector3 (Mathf.Clamp (pos.x, maxWidth*-1f, maxWidth), Mathf.Clamp (pos.y, maxHight*-1f, maxHight), 0f);
 		}

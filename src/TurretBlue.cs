@@ -36,13 +36,13 @@ public class TurretBlue : EnemyMiddleBlue
 				}
 
 				yield return new WaitForSeconds (0.05f);
-				transform.GetChild(1).GetComponent<Transform>().Rotate(new Vector3(0, 0, 2));
+				transform.GetChild(1).Rotate(new Vector3(0, 0, 2));
 			}
 
 			yield return new WaitForSeconds (1);
 			// With the five 2-degree steps, each burst turns the pattern 50 degrees, 250 over all
 			// five.
-			transform.GetChild(1).GetComponent<Transform>().Rotate(new Vector3(0, 0, 40));
+			transform.GetChild(1).Rotate(new Vector3(0, 0, 40));
 		}
 
 		SetFire (transform.GetChild (0).GetChild (0));

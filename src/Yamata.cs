@@ -19,9 +19,8 @@ public class Yamata : Boss
 		while(t<=6f){
 			// Spiral entry: over t from 0 to 6 the radius term shrinks with sqrt(6-t), so at t=6
 			// the position lands exactly on (0, 6, 0).
-			Vector3 pos = new Vector3(6.28f*Mathf.Sqrt(6f-t)*Mathf.Cos(Mathf.PI/2f*t),
+			transform.position = new Vector3(6.28f*Mathf.Sqrt(6f-t)*Mathf.Cos(Mathf.PI/2f*t),
 				6f-(6f-t)*Mathf.Sin(Mathf.PI/2f*t), 0f);
-			transform.position = pos;
 			yield return new WaitForEndOfFrame();
 			t += Time.deltaTime;
 		}

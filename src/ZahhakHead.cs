@@ -35,8 +35,7 @@ public class ZahhakHead : MonoBehaviour
 					// a runs 0, 0.05 … 1, so child 0 sits on the head and child 20 sits on the
 					// goal.
 					float a = 1f / 20 * i;
-					Vector3 pos = Mathf.Pow(1 - a, 2) * transform.position + 2 * (1 - a) * a * controler + a * a * goal;
-					transform.GetChild(i).position = pos;
+					transform.GetChild(i).position = Mathf.Pow(1 - a, 2) * transform.position + 2 * (1 - a) * a * controler + a * a * goal;
 				}
 			}
 			yield return new WaitForEndOfFrame();
