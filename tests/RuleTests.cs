@@ -318,8 +318,8 @@ public class EnemyRules
     }
 }
 
-/// <summary>The two slips of shared/gaps.md, mended.</summary>
-public class SlipTests
+/// <summary>A BezierCube1's curve, and Yamata's barrels from one cut-way to the next.</summary>
+public class CurveAndBarrelRules
 {
     [Fact]
     public void BezierCube1StaysOnAStraightPath()

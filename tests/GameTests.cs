@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One short test a job of shared/jobs.md, each from its own start.</summary>
-public class JobTests
+/// <summary>One short test for each thing the game does, each from its own start.</summary>
+public class GameTests
 {
     [Fact]
     public void TitleBlinksOpensTheMenuAndStartsTheStageThroughTheFade()
